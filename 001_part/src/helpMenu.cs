@@ -69,4 +69,11 @@ public class helpMenu : MonoBehaviour {
 			}
 		}
 	}
+	
+	// Called by the name form's OK button: the help can be clicked again and closes itself 5 s later.
+	public virtual void habilitarTriggerYTimer(){
+		triggerClickHabilitado = true;
+		timerCerrar = Time.time;
+		cerrar = true;
+	}
 }

@@ -335,6 +335,14 @@ crikiJS.miAnimationPlanta=(tk2dSpriteAnimator)animPlanta.GetComponent(typeof(tk2
 
 }
 
+/// <summary>
+/// The sign that ends the sky section, one jump past the current platform, at posY.
+/// </summary>
+public virtual void crearCartel(){
+	var cartelFin=(GameObject)GameObject.Instantiate(Resources.Load("cartel")); 
+	cartelFin.transform.position= new Vector3((float)plataformaActual.transform.position.x+variableGlobal.DELTA_SALTO, (float)posY, (float)cartelFin.transform.position.z );
+}
+
 public virtual void destruirPlanta(){
 	Destroy(animPlanta);
 	crikiJS.comenzar = true;

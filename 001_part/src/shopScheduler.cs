@@ -28,7 +28,7 @@ public class shopScheduler : UnityEngine.MonoBehaviour {
             boton20FB.active = false;
             botonShareFB.active = false;
         }
-		Soomla.Store.SoomlaStore.Initialize (new Soomla.Store.Example.MuffinRushAssets ());
+		Soomla.Store.SoomlaStore.Initialize (new Soomla.Store.Example.ventas ());
         int cant = UnityEngine.PlayerPrefs.GetInt("cantJugada");
         cant--;
         if (cant == 0) {
