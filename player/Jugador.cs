@@ -39,7 +39,7 @@ public class Jugador
 			case "click": pulsar(Host.Buscar(resto)); Host.Frame(); break;
 			case "hold": Input.Tecla(KeyCode.UpArrow, true); break;
 			case "release": Input.Tecla(KeyCode.UpArrow, false); break;
-			case "type": TouchScreenKeyboard.ultimo.text += resto; break;
+			case "type": TouchScreenKeyboard.ultimo?.text += resto; break;
 			case "send":
 				var s = resto.Split(' ', 3);
 				Host.Buscar(s[0]).SendMessage(s[1], s.Length > 2 ? valor(s[2]) : null);
