@@ -33,6 +33,12 @@ public class Jugador
 		}
 		if (orden == "") return;
 		if (!cargada) { cargada = true; Host.Cargar(escena); }
+		try { comando(orden, resto, linea); }
+		catch (Exception e) when (e is NullReferenceException or FormatException or IndexOutOfRangeException) { Console.WriteLine("can't do: " + linea); }
+	}
+
+	void comando(string orden, string resto, string linea)
+	{
 		switch (orden)
 		{
 			case "wait": for (int i = 0; i < float.Parse(resto, CultureInfo.InvariantCulture) * 60; i++) Host.Frame(); break;

@@ -68,6 +68,7 @@ public class NivelTests : Juego
 		Assert.Equal("nubes_tarde", nube.spriteName);
 		hacer("wait 4");
 		Assert.Equal("nubes_noche", nube.spriteName);
+		Assert.True(c<tk2dSprite>("backPais").color == new Color(165 / 255f, 210 / 255f, 1));
 		cielo(1, 98, 124);
 		hacer("wait 36.5");
 		Assert.Equal("nubes_amanecer", nube.spriteName);

@@ -331,9 +331,7 @@ public class cambioEstacion : MonoBehaviour {
 			nube.SetSprite("nubes_noche");
 			
 			transicion="terminada";
-			// Only the red channel is divided by 255. Unity keeps the green and blue values as
-			// given.
-			backPais.color=new Color(165/255f,210,255,1);
+			backPais.color=new Color(165/255f,210/255f,255/255f,1);
 		}
 		else if (transicion=="noche_amancer" && !(((Animation)solLuna.GetComponent(typeof(Animation))).isPlaying))
 		{
