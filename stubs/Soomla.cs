@@ -35,7 +35,7 @@ namespace Soomla.Store
 
 	public class MarketItem
 	{
-		public enum Consumable { NONCONSUMABLE, CONSUMABLE, SUBSCRIPTION }
+		public enum Consumable { NONCONSUMABLE }
 		public MarketItem(string productId, Consumable consumable, double price) { }
 	}
 

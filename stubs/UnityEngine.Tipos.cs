@@ -74,7 +74,6 @@ namespace UnityEngine
 		public static void SetFloat(string clave, float valor) => valores[clave] = valor;
 		public static void SetString(string clave, string valor) => valores[clave] = valor;
 		public static bool HasKey(string clave) => valores.ContainsKey(clave);
-		public static void DeleteAll() => valores.Clear();
 	}
 
 	public enum KeyCode { UpArrow }
@@ -138,7 +137,7 @@ namespace UnityEngine
 	}
 
 	public enum RuntimePlatform { Android }
-	public enum SystemLanguage { English, Spanish }
+	public enum SystemLanguage { English }
 	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
