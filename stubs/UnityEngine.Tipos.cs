@@ -37,10 +37,11 @@ namespace UnityEngine
 
 	public struct Bounds { public Vector3 size; }
 
+	/// <summary>A ray from origin along +z, the way the cameras look.</summary>
 	public struct Ray
 	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+		public Vector3 origin;
+		public Ray(Vector3 origin) => this.origin = origin;
 	}
 
 	public struct RaycastHit { public Transform transform; }
@@ -98,7 +99,7 @@ namespace UnityEngine
 	{
 		public Color backgroundColor;
 		public static Camera main => Host.objetos.Where(o => o.tag == "MainCamera" && o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
-		public Ray ScreenPointToRay(Vector3 p) => new Ray(transform.position + new Vector3(p.x - 240, p.y - 160, 0), new Vector3(0, 0, 1));
+		public Ray ScreenPointToRay(Vector3 p) => new Ray(transform.position + new Vector3(p.x - 240, p.y - 160, 0));
 		public Vector3 WorldToScreenPoint(Vector3 p) => p - transform.position + new Vector3(240, 160, 0);
 	}
 
@@ -196,10 +197,10 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public float length = 1;
+		// A sound plays for one second.
 		float inicio = float.NaN;
 		public void Play() => inicio = Time.time;
-		public bool isPlaying => Time.time - inicio < length;
+		public bool isPlaying => Time.time - inicio < 1;
 	}
 
 	public class Renderer : Component
@@ -242,7 +243,6 @@ namespace UnityEngine
 		}
 		public bool isDone => tarea.IsCompleted;
 		public string text => tarea.IsCompletedSuccessfully ? tarea.Result : "";
-		public string error => tarea.IsFaulted ? tarea.Exception.InnerException.Message : null;
 		internal void esperar() { try { tarea.Wait(); } catch (AggregateException) { } }
 	}
 
