@@ -52,7 +52,8 @@ public class EscenasTests : Juego
 	[Fact]
 	public void nubesYSemillas()
 	{
-		// Never more than three seedless clouds in a row; 13 seeds, then the sign and no more clouds.
+		// Each cloud ahead of the camera's left edge; never more than three seedless clouds in a row;
+		// 13 seeds, then the sign and no more clouds.
 		jugar("sky", "wait 0");
 		var s = c<nubePlataformaScheduler>("nubePlataformaScheduler");
 		GameObject nube = s.plataformaActual;
@@ -65,6 +66,7 @@ public class EscenasTests : Juego
 			nube = s.plataformaActual;
 			nubes++;
 			Assert.Equal(anterior + 60 + 55 + s.hallarSizeXPlataforma(nube.name) / 2, nube.transform.position.x, 0.01);
+			Assert.True(nube.transform.position.x > x("tk2dCamera") - 240);
 			sinSemilla = semillas() > antes ? 0 : sinSemilla + 1;
 			Assert.InRange(sinSemilla, 0, 3);
 		}
