@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The user's input, one command a line: wait S, click OBJ, hold (the up arrow), release, type TEXT,
-/// pref KEY VALUE, send OBJ METHOD [ARG], show OBJ, shop. The scene is built at the first command
+/// pref KEY VALUE, send OBJ METHOD [ARG], show OBJ, shop, offline. The scene is built at the first command
 /// that is not a pref.
 /// </summary>
 public class Jugador
@@ -48,10 +48,13 @@ public class Jugador
 			case "type": TouchScreenKeyboard.ultimo?.text += resto; break;
 			case "send":
 				var s = resto.Split(' ', 3);
+				// Only a paid answer of the store or of the payment server ends a purchase.
+				if (s[1] == "finalizacionCompra") { Console.WriteLine("can't do: " + linea); break; }
 				Host.Buscar(s[0]).SendMessage(s[1], s.Length > 2 ? valor(s[2]) : null);
 				break;
 			case "show": Console.WriteLine(mostrar(Host.Buscar(resto))); break;
 			case "shop": Escenas.tienda(); break;
+			case "offline": Application.internetReachability = NetworkReachability.NotReachable; break;
 			default: Console.WriteLine("unknown command: " + linea); break;
 		}
 	}

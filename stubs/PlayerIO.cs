@@ -1,5 +1,5 @@
-// Stand-in for the PlayerIO payment client (PlayerIOClient), a billing server: Connect always
-// succeeds, and the vault and its history stay empty (unpaid) unless a test's own Deposit puts a
+// Stand-in for the PlayerIO payment client (PlayerIOClient), a billing server: Connect succeeds
+// unless the device has no network, and the vault and its history stay empty (unpaid) unless a test's own Deposit puts a
 // purchased item in them.
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +14,11 @@ namespace PlayerIOClient
 	public static class PlayerIO
 	{
 		public static void UnityInit(UnityEngine.MonoBehaviour juego) { }
-		public static void Connect(string gameId, string connectionId, string userId, string auth, string partnerId, string[] segments, Callback<Client> exito, Callback<PlayerIOError> error) => exito(new Client());
+		public static void Connect(string gameId, string connectionId, string userId, string auth, string partnerId, string[] segments, Callback<Client> exito, Callback<PlayerIOError> error)
+		{
+			if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.NotReachable) error(new PlayerIOError());
+			else exito(new Client());
+		}
 	}
 
 	public class Client

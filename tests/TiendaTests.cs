@@ -25,10 +25,10 @@ public class TiendaTests : Juego
 		Assert.Equal(6, PlayerPrefs.GetInt("extraLifes"));
 		Assert.True(c<criki>("criki").comenzar);
 		Assert.Null(obj("shop(Clone)"));
-		jugar("home", "shop", "wait 0.1", "send shop(Clone) onBotonCompra1", "wait 0.1");
+		jugar("home", "pref extraLifes 30", "shop", "wait 0.1", "send shop(Clone) onBotonCompra1", "wait 0.1");
 		StoreInventory.GiveItem("lifes3", 1);
 		hacer("wait 3.2");
-		Assert.Equal(12, PlayerPrefs.GetInt("extraLifes"));
+		Assert.Equal(33, PlayerPrefs.GetInt("extraLifes"));
 		Assert.True(c<ParticleSystem>("humo").enableEmission && c<ParticleSystem>("fire").enableEmission);
 		Assert.Null(obj("shop(Clone)"));
 	}
@@ -38,6 +38,7 @@ public class TiendaTests : Juego
 	{
 		jugar("home", "shop", "wait 0.1");
 		for (int boton = 1; boton <= 5; boton++) hacer("send shop(Clone) onBotonCompra" + boton);
+		hacer("send shop(Clone) finalizacionCompra 50");
 		hacer("wait 5");
 		foreach (var vidas in new[] { 3, 6, 15, 50, 200 })
 		{
@@ -96,6 +97,11 @@ public class TiendaTests : Juego
 	[Fact]
 	public void compraWeb()
 	{
+		jugar("home", "offline", "shop", "wait 0.1", "send shop(Clone) compraWeb 6", "wait 0.1");
+		Assert.NotNull(obj("compraError(Clone)"));
+		Assert.Contains("Cliente con Error", log.ToString());
+		hacer("wait 3");
+		Assert.Null(obj("shop(Clone)"));
 		jugar("home", "shop", "wait 0.1", "send shop(Clone) compraWeb 6", "wait 0.1");
 		Assert.NotNull(obj("procesingPurchase(Clone)"));
 		Assert.Contains("ExternalEval window.open('http://api.playerio.com/payvault/", log.ToString());
@@ -124,7 +130,7 @@ public class TiendaTests : Juego
 		hasta(() => c<rankingScheduler>("rankingScheduler").respuesta == "tipo1", 5);
 		jugar("home", "wait 0.1");
 		fb = c<fbScheduler>("fbScheduler");
-		Application.internetReachability = NetworkReachability.NotReachable;
+		hacer("offline");
 		fb.StartCoroutine(fb.onShareAndroid("hola", "homeScheduler"));
 		Assert.Equal("tipo2", c<home>("homeScheduler").respuesta);
 		fb.StartCoroutine(fb.onInvitarAmigos());

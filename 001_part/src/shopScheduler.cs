@@ -280,7 +280,7 @@ public class shopScheduler : UnityEngine.MonoBehaviour {
 			int cantVidas = UnityEngine.PlayerPrefs.GetInt("extraLifes");
 			if(cantVidas < 9)
 				cantVidas=9;
-            UnityEngine.PlayerPrefs.SetInt("extraLifes", extraLifes + 9);
+            UnityEngine.PlayerPrefs.SetInt("extraLifes", extraLifes + cantVidas);
 		}
 		else
 			UnityEngine.PlayerPrefs.SetInt("extraLifes", extraLifes);
