@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The user's input, one command a line: wait S, click OBJ, hold (the up arrow), release, type TEXT,
-/// pref KEY VALUE, send OBJ METHOD [ARG], show OBJ, shop, offline. The scene is built at the first command
-/// that is not a pref.
+/// pref KEY VALUE, send OBJ METHOD [ARG], show OBJ, shop, offline. The scene is built at the first
+/// command that is not a pref.
 /// </summary>
 public class Jugador
 {
@@ -53,7 +53,7 @@ public class Jugador
 				Host.Buscar(s[0]).SendMessage(s[1], s.Length > 2 ? valor(s[2]) : null);
 				break;
 			case "show": Console.WriteLine(mostrar(Host.Buscar(resto))); break;
-			case "shop": Escenas.tienda(); break;
+			case "shop": Escenas.tienda(); Host.Frame(); break;
 			case "offline": Application.internetReachability = NetworkReachability.NotReachable; break;
 			default: Console.WriteLine("unknown command: " + linea); break;
 		}
@@ -76,5 +76,7 @@ public class Jugador
 	}
 
 	static string mostrar(GameObject o) => o == null ? "none" :
-		$"{o.name} active={o.activeInHierarchy} position={o.transform.position} scale={o.transform.localScale} sprite={o.GetComponent<tk2dSprite>()?.spriteName} text={o.GetComponent<tk2dTextMesh>()?.mostrado}";
+		$"{o.name} active={o.activeInHierarchy} position={o.transform.position} scale={o.transform.localScale} sprite={o.GetComponent<tk2dSprite>()?.spriteName} text={o.GetComponent<tk2dTextMesh>()?.mostrado}"
+		+ (o.GetComponent<tk2dSprite>() is tk2dSprite s ? $" color={s.color}" : "")
+		+ (o.GetComponent<Camera>() is Camera c ? $" backgroundColor={c.backgroundColor}" : "");
 }
