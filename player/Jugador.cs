@@ -75,8 +75,12 @@ public class Jugador
 		Input.Pulsar(t.GetComponent<Camera>().WorldToScreenPoint(o.transform.position));
 	}
 
-	static string mostrar(GameObject o) => o == null ? "none" :
-		$"{o.name} active={o.activeInHierarchy} position={o.transform.position} scale={o.transform.localScale} sprite={o.GetComponent<tk2dSprite>()?.spriteName} text={o.GetComponent<tk2dTextMesh>()?.mostrado}"
-		+ (o.GetComponent<tk2dSprite>() is tk2dSprite s ? $" color={s.color}" : "")
-		+ (o.GetComponent<Camera>() is Camera c ? $" backgroundColor={c.backgroundColor}" : "");
+	static string mostrar(GameObject o)
+	{
+		if (o == null) return "none";
+		var sprite = o.GetComponent<tk2dSprite>();
+		var camara = o.GetComponent<Camera>();
+		return $"{o.name} active={o.activeInHierarchy} position={o.transform.position} scale={o.transform.localScale} sprite={sprite?.spriteName} text={o.GetComponent<tk2dTextMesh>()?.mostrado}"
+			+ (sprite != null ? $" color={sprite.color}" : "") + (camara != null ? $" backgroundColor={camara.backgroundColor}" : "");
+	}
 }
