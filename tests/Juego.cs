@@ -39,6 +39,19 @@ public abstract class Juego
 	protected static T c<T>(string nombre) where T : Component => Host.Buscar(nombre).GetComponent<T>();
 	protected static float x(string nombre) => obj(nombre).transform.position.x;
 
+	/// <summary>The least and the greatest x scale of the object over that many frames.</summary>
+	protected static (float menor, float mayor) escalas(string nombre, int frames)
+	{
+		float menor = float.MaxValue, mayor = float.MinValue;
+		for (int i = 0; i < frames; i++)
+		{
+			Host.Frame();
+			menor = Math.Min(menor, obj(nombre).transform.localScale.x);
+			mayor = Math.Max(mayor, obj(nombre).transform.localScale.x);
+		}
+		return (menor, mayor);
+	}
+
 	/// <summary>Runs frames until the condition holds, for at most that many seconds.</summary>
 	protected static void hasta(Func<bool> condicion, float segundos)
 	{

@@ -145,13 +145,7 @@ public class NivelTests : Juego
 		correr();
 		var p = c<plataforma>("plataforma3__2");
 		p.effectoHongo = true;
-		float menor = 9, mayor = 0;
-		for (int i = 0; i < 120; i++)
-		{
-			Host.Frame();
-			menor = Math.Min(menor, p.transform.localScale.x);
-			mayor = Math.Max(mayor, p.transform.localScale.x);
-		}
+		var (menor, mayor) = escalas("plataforma3__2", 120);
 		Assert.InRange(mayor, 1.7f, 1.73f);
 		Assert.InRange(menor, 0.97f, 1.03f);
 		p.effectoHongo = false;
@@ -356,13 +350,7 @@ public class NivelTests : Juego
 		Assert.Equal(50 + 0.5f * 360, vida.position.x, 1);
 		hacer("wait 1");
 		Assert.InRange(vida.localScale.x, 1.45f, 1.5f);
-		float menor = 9, mayor = 0;
-		for (int i = 0; i < 180; i++)
-		{
-			Host.Frame();
-			menor = Math.Min(menor, obj("estrella").transform.localScale.x);
-			mayor = Math.Max(mayor, obj("estrella").transform.localScale.x);
-		}
+		var (menor, mayor) = escalas("estrella", 180);
 		Assert.InRange(menor, 1.149f, 1.151f);
 		Assert.InRange(mayor, 1.2f, 1.21f);
 		Assert.Equal("grillo_ojo_03", c<tk2dSprite>("ojosGrillo").spriteName);
