@@ -243,6 +243,7 @@ namespace UnityEngine
 		}
 		public bool isDone => tarea.IsCompleted;
 		public string text => tarea.IsCompletedSuccessfully ? tarea.Result : "";
+		public string error => tarea.IsCanceled ? "timed out" : tarea.Exception?.InnerException.Message;
 		internal void esperar() { try { tarea.Wait(); } catch (AggregateException) { } }
 	}
 

@@ -172,11 +172,13 @@ public class EscenasTests : Juego
 	[Fact]
 	public void rankingSinServidor()
 	{
-		// No server answering: the ranking can't be built; the error is logged and the scene goes on.
-		jugar("GUIRanking", "wait 1");
+		// No server answering: the ranking isn't built, the local player's fields are.
+		jugar("GUIRanking", "pref miNombre2 Tomi", "wait 1");
 		Assert.Null(c<tk2dSprite>("bandera0").spriteName);
 		Assert.Equal("", c<tk2dTextMesh>("persona0").mostrado);
-		Assert.Single(Host.errores);
+		Assert.Equal("Tomi", c<tk2dTextMesh>("miPersona").mostrado);
+		Assert.Equal("Uruguay", c<tk2dSprite>("miBandera").spriteName);
+		Assert.Empty(Host.errores);
 		Assert.Equal("GUIRanking", Application.loadedLevelName);
 	}
 

@@ -62,6 +62,7 @@ public class music : MonoBehaviour {
 			{
 			tipo=2;
 			debeVolver=false;
+			sonidoAfuera=false;
 			}
 		}
 		

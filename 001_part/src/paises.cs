@@ -29,9 +29,9 @@ public class paises : MonoBehaviour {
 		// Start runs as a coroutine, so parsing waits here until the request has returned.
 		yield return t_load;
 		string stringURL = null;
-		// The ranking is only built when the request finished; the local player's fields below are
-		// filled either way.
-		if(t_load.isDone){
+		// The ranking is only built when the request finished without an error; the local player's
+		// fields below are filled either way.
+		if(t_load.isDone && t_load.error == null){
 			stringURL = t_load.text;
 			fbTest = stringURL;
 			armarRanking(stringURL);
