@@ -281,24 +281,24 @@ public class cambioEstacion : MonoBehaviour {
 	/// </summary>
 	public void igualarColor (){
 		if (colorCielo1r<colorCielo2r)
-			colorCielo1r=colorCielo1r+((float)coefCielo1)*Time.deltaTime;
+			colorCielo1r=colorCielo1r+coefCielo1*Time.deltaTime;
 		else if (colorCielo1r>colorCielo2r)
-			colorCielo1r=colorCielo1r-((float)coefCielo1)*Time.deltaTime;
+			colorCielo1r=colorCielo1r-coefCielo1*Time.deltaTime;
 		
 		if (colorCielo1g<colorCielo2g)
-			colorCielo1g=colorCielo1g+((float)coefCielo2)*Time.deltaTime;
+			colorCielo1g=colorCielo1g+coefCielo2*Time.deltaTime;
 		else if (colorCielo1g>colorCielo2g)
-			colorCielo1g=colorCielo1g-((float)coefCielo2)*Time.deltaTime;
+			colorCielo1g=colorCielo1g-coefCielo2*Time.deltaTime;
 		
 		if (colorCielo1b<colorCielo2b)
-			colorCielo1b=colorCielo1b+((float)coefCielo3)*Time.deltaTime;
+			colorCielo1b=colorCielo1b+coefCielo3*Time.deltaTime;
 		else if (colorCielo1b>colorCielo2b)
-			colorCielo1b=colorCielo1b-((float)coefCielo3)*Time.deltaTime;
+			colorCielo1b=colorCielo1b-coefCielo3*Time.deltaTime;
 		
 		Color colorFondo=camaraMain.backgroundColor;
-		colorFondo.r=(((float)colorCielo1r)/255f);
-		colorFondo.g=(((float)colorCielo1g)/255f);
-		colorFondo.b=(((float)colorCielo1b)/255f);
+		colorFondo.r=colorCielo1r/255f;
+		colorFondo.g=colorCielo1g/255f;
+		colorFondo.b=colorCielo1b/255f;
 		camaraMain.backgroundColor=colorFondo;
 	}
 	

@@ -28,14 +28,12 @@ public class destructorScheduler : MonoBehaviour
 		float destroy = camaraTk2d.transform.position.x - 240;
 
 		GameObject[] objetos = GameObject.FindGameObjectsWithTag("premio");
-
-		objetos = GameObject.FindGameObjectsWithTag("premio");
 		foreach (GameObject go in objetos)
 		{
 			if (go.transform.position.x+50 < destroy)
 			{
 				// Prizes are only deactivated, while items tagged "objetos" are destroyed.
-				go.gameObject.active = false;
+				go.active = false;
 			}	
 		}
 
@@ -44,7 +42,7 @@ public class destructorScheduler : MonoBehaviour
 		{
 			if (go.transform.position.x+50 < destroy)
 			{
-				Object.Destroy(go.gameObject);
+				Object.Destroy(go);
 			}	
 		}
 	

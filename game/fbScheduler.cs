@@ -33,7 +33,7 @@ public class fbScheduler : MonoBehaviour {
 /// </summary>
 public virtual System.Collections.IEnumerator onShareAndroid (string textoACompartir,string objAviso){
 		string respuesta = string.Empty;
-		if(Application.internetReachability!=NetworkReachability.NotReachable) {;
+		if(Application.internetReachability!=NetworkReachability.NotReachable) {
 			AndroidJavaClass pluginClass = new AndroidJavaClass("com.example.facebookunity.ShareOnFacebook");
 			jo = pluginClass.CallStatic<AndroidJavaObject>("instance",APPID);
 			jo.Call("shareRecord",textoACompartir,URL_GOOGLEPLAY);
@@ -42,7 +42,7 @@ public virtual System.Collections.IEnumerator onShareAndroid (string textoACompa
 			bool salir = false;
 			while(!salir)
 			{
-				tipoLlamado=jo.Call<string>("shareRecordIfLogued",new object[]{});
+				tipoLlamado=jo.Call<string>("shareRecordIfLogued");
 				if (tipoLlamado == "llamo" ||tipoLlamado=="error")
 				{
 					salir = true;
@@ -57,7 +57,7 @@ public virtual System.Collections.IEnumerator onShareAndroid (string textoACompa
 			while(!salir)
 			{
 				yield return new WaitForSeconds(2);
-				respuesta = jo.Call<string>("verResponse",new object[]{});
+				respuesta = jo.Call<string>("verResponse");
 				if(respuesta!=null)
 				{
 					if (respuesta.Contains("tipo"))
@@ -99,7 +99,7 @@ public virtual System.Collections.IEnumerator onShareAndroid (string textoACompa
 
 
 		Debug.Log("antes del invite Friends");
-		jo.Call("inviteFriends",new object[]{});
+		jo.Call("inviteFriends");
 	
 			bool salir = false;
 			string respuesta = string.Empty;
@@ -107,7 +107,7 @@ public virtual System.Collections.IEnumerator onShareAndroid (string textoACompa
 
 			while(!salir)
 			{
-				tipoLlamado=jo.Call<string>("inviteFriendsIfLogued",new object[]{});
+				tipoLlamado=jo.Call<string>("inviteFriendsIfLogued");
 				Debug.Log("tipoLlamado "+tipoLlamado);
 				if (tipoLlamado == "llamo" ||tipoLlamado=="error")
 				{
@@ -122,7 +122,7 @@ public virtual System.Collections.IEnumerator onShareAndroid (string textoACompa
 			while(!salir)
 			{
 				yield return new WaitForSeconds(2);
-				respuesta = jo.Call<string>("verResponse",new object[]{});
+				respuesta = jo.Call<string>("verResponse");
 				if(respuesta!=null&&respuesta!=string.Empty)
 				{
 						salir = true;

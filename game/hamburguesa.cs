@@ -100,13 +100,10 @@ public virtual void Update () {
 			// of 2 or less the ray is sent away.
 			if(distancia -1 >1){
 			distancia = transform.position.x - crikis.transform.position.x;
-			float escalaDesde = distancia*(4.3f)/560;
+			float escalaDesde = distancia*4.3f/560;
 			escalaDesde+=0.5f;
-			float cambioX;
-			cambioX = escalaDesde;
-			Vector3 cambio;
-			cambio = rayo.transform.position;
-			cambio.x = cambioX;
+			Vector3 cambio = rayo.transform.position;
+			cambio.x = escalaDesde;
 			rayo.transform.position = cambio;
 		}else{
 			((rayoeffect)rayo.GetComponent(typeof(rayoeffect))).irse = true;

@@ -29,15 +29,15 @@ public class moverRoca : MonoBehaviour {
 			{
 				
 			if(cant%2==0)
-			transform.position=new Vector3( (float)transform.position.x, (float)posIni+POSY , (float)transform.position.z);
+			transform.position=new Vector3( transform.position.x, posIni+POSY , transform.position.z);
 			else
-			transform.position= new Vector3( (float)transform.position.x, posIni-POSY, (float) transform.position.z);
+			transform.position= new Vector3( transform.position.x, posIni-POSY, transform.position.z);
 			cant++;
 			
 			}
 			else
 			{
-			transform.position=new Vector3( (float)transform.position.x, posIni, (float) transform.position.z);
+			transform.position=new Vector3( transform.position.x, posIni, transform.position.z);
 			}
 	}
 }

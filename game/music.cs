@@ -33,7 +33,7 @@ public class music : MonoBehaviour {
 		{
 		    if(transform.localPosition.x < posAparece)
 			
-			transform.localPosition= new Vector3(transform.localPosition.x + 4 * Time.deltaTime * VELOCIDAD_CTTE, (float) transform.localPosition.y, (float) transform.localPosition.z);
+			transform.localPosition= new Vector3(transform.localPosition.x + 4 * Time.deltaTime * VELOCIDAD_CTTE, transform.localPosition.y, transform.localPosition.z);
 			else
 			{
 			 timerVolver=Time.time;
@@ -48,9 +48,9 @@ public class music : MonoBehaviour {
 			
 			if(transform.localPosition.x > posDesaparece)
 			
-			transform.localPosition= new Vector3(transform.localPosition.x-4* Time.deltaTime*VELOCIDAD_CTTE, (float) transform.localPosition.y, (float) transform.localPosition.z);
+			transform.localPosition= new Vector3(transform.localPosition.x-4* Time.deltaTime*VELOCIDAD_CTTE, transform.localPosition.y, transform.localPosition.z);
 			else
-			transform.localPosition= new Vector3(posDesaparece, (float)transform.localPosition.y , (float) transform.localPosition.z);
+			transform.localPosition= new Vector3(posDesaparece, transform.localPosition.y , transform.localPosition.z);
 			
 		
 		}

@@ -205,14 +205,11 @@ public class nombrePaisField : MonoBehaviour {
   	    texto.transform.parent=componentLista;
 
 		
-		var x=0;
-		texto.transform.localPosition= new Vector3( (float)x, (float) texto.transform.localPosition.y, (float) texto.transform.localPosition.z);
+		texto.transform.localPosition= new Vector3( 0, texto.transform.localPosition.y, texto.transform.localPosition.z);
 		
-		var  newy = texto.transform.localPosition.y + (baseY+deltaY*(i));
-		texto.transform.localPosition= new Vector3((float) texto.transform.localPosition.x, (float)newy , (float) texto.transform.localPosition.z);
+		texto.transform.localPosition= new Vector3(texto.transform.localPosition.x, texto.transform.localPosition.y + baseY+deltaY*i, texto.transform.localPosition.z);
 		
-		var  newz = 0;
-		texto.transform.localPosition= new Vector3( (float)texto.transform.localPosition.x, (float) texto.transform.localPosition.y, (float)newz );
+		texto.transform.localPosition= new Vector3( texto.transform.localPosition.x, texto.transform.localPosition.y, 0 );
 		
 		
 	

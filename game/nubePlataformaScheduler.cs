@@ -98,8 +98,7 @@ public partial class nubePlataformaScheduler : MonoBehaviour {
 			
 			
 			
-			var newx=x;
-			plataformaNueva.transform.position= new Vector3( (float)newx, (float) plataformaNueva.transform.position.y, (float)plataformaNueva.transform.position.z );
+			plataformaNueva.transform.position= new Vector3( x, plataformaNueva.transform.position.y, plataformaNueva.transform.position.z );
 			var numRandom= Random.Range(0,2);
 			// When unaVezY is set, the high option is forced once.
 			if(unaVezY==true)
@@ -115,9 +114,8 @@ public partial class nubePlataformaScheduler : MonoBehaviour {
 			
 			
 			
-			var newY=this.posY+y;
 			
-			plataformaNueva.transform.position= new Vector3((float) plataformaNueva.transform.position.x, (float)newY , (float) plataformaNueva.transform.position.z );
+			plataformaNueva.transform.position= new Vector3(plataformaNueva.transform.position.x, this.posY+y , plataformaNueva.transform.position.z );
 			
 			
 			plataformaActual=plataformaNueva;
@@ -135,11 +133,9 @@ public partial class nubePlataformaScheduler : MonoBehaviour {
 			var semilla=(GameObject)GameObject.Instantiate(Resources.Load("semilla")); 
 			
 			
-			var newXSemilla=plataformaNueva.transform.position.x;
-			semilla.transform.position= new Vector3((float)newXSemilla, (float)semilla.transform.position.y, (float)semilla.transform.position.z );
+			semilla.transform.position= new Vector3(plataformaNueva.transform.position.x, semilla.transform.position.y, semilla.transform.position.z );
 			
-			var newYSemilla=plataformaNueva.transform.position.y+50;
-			semilla.transform.position= new Vector3((float) semilla.transform.position.x, (float) newYSemilla, (float) semilla.transform.position.z );
+			semilla.transform.position= new Vector3(semilla.transform.position.x, plataformaNueva.transform.position.y+50, semilla.transform.position.z );
 			
 			
 			
@@ -230,11 +226,9 @@ public virtual void incrementarSemilla()
 	
 	
 	 animPlanta=(GameObject)GameObject.Instantiate(Resources.Load("animacionPlanta")); 
-	var newxAnimPlanta= crikiObj.transform.position.x + 14;
-    animPlanta.transform.position= new Vector3((float)newxAnimPlanta, (float)animPlanta.transform.position.y, (float)animPlanta.transform.position.z );
+    animPlanta.transform.position= new Vector3(crikiObj.transform.position.x + 14, animPlanta.transform.position.y, animPlanta.transform.position.z );
 			
-	var newyAnimPlanta=crikiObj.transform.position.y+68;
-	animPlanta.transform.position= new Vector3((float)animPlanta.transform.position.x, (float)newyAnimPlanta, (float) animPlanta.transform.position.z );
+	animPlanta.transform.position= new Vector3(animPlanta.transform.position.x, crikiObj.transform.position.y+68, animPlanta.transform.position.z );
 					
 	
 	// Parenting to the hero keeps the plant and puff at their offsets (+14, +68 and +30, +60)
@@ -247,11 +241,9 @@ public virtual void incrementarSemilla()
 	
 	
 	animPlantaFx=(GameObject)GameObject.Instantiate(Resources.Load("explocionPlantaFx")); 
-	var newxAnimPlantaFx= crikiObj.transform.position.x + 30;
-			animPlantaFx.transform.position= new Vector3((float)newxAnimPlantaFx, (float)animPlantaFx.transform.position.y, (float)animPlantaFx.transform.position.z );
+			animPlantaFx.transform.position= new Vector3(crikiObj.transform.position.x + 30, animPlantaFx.transform.position.y, animPlantaFx.transform.position.z );
 			
-			var newyAnimPlantaFx=crikiObj.transform.position.y+60;
-			animPlantaFx.transform.position= new Vector3((float)animPlantaFx.transform.position.x, (float)newyAnimPlantaFx, (float) animPlantaFx.transform.position.z );
+			animPlantaFx.transform.position= new Vector3(animPlantaFx.transform.position.x, crikiObj.transform.position.y+60, animPlantaFx.transform.position.z );
 					
 	
 	animPlantaFx.transform.parent=crikiObj.transform;
@@ -272,11 +264,9 @@ crikiJS.miAnimationPlanta=(tk2dSpriteAnimator)animPlanta.GetComponent(typeof(tk2
 	timerPlantaFx=Time.time;
 	hayPlantaFx=true;
 				animPlantaFx.active=true;
-		var newxAnimPlantaFx= crikiObj.transform.position.x + 30;
-			animPlantaFx.transform.position= new Vector3((float)newxAnimPlantaFx, (float)animPlantaFx.transform.position.y, (float)animPlantaFx.transform.position.z );
+			animPlantaFx.transform.position= new Vector3(crikiObj.transform.position.x + 30, animPlantaFx.transform.position.y, animPlantaFx.transform.position.z );
 			
-			var newyAnimPlantaFx=crikiObj.transform.position.y+60;
-			animPlantaFx.transform.position= new Vector3((float)animPlantaFx.transform.position.x, (float)newyAnimPlantaFx, (float) animPlantaFx.transform.position.z );
+			animPlantaFx.transform.position= new Vector3(animPlantaFx.transform.position.x, crikiObj.transform.position.y+60, animPlantaFx.transform.position.z );
 					
 	crikiJS.playSonido("puffPlanta");
 	tipoPlanta=MEDIANA;
@@ -290,11 +280,9 @@ crikiJS.miAnimationPlanta=(tk2dSpriteAnimator)animPlanta.GetComponent(typeof(tk2
 	timerPlantaFx=Time.time;
 	hayPlantaFx=true;
 				animPlantaFx.active=true;
-		var newxAnimPlantaFx= crikiObj.transform.position.x + 26.5f;
-			animPlantaFx.transform.position= new Vector3((float)newxAnimPlantaFx, (float)animPlantaFx.transform.position.y, (float)animPlantaFx.transform.position.z );
+			animPlantaFx.transform.position= new Vector3(crikiObj.transform.position.x + 26.5f, animPlantaFx.transform.position.y, animPlantaFx.transform.position.z );
 			
-			var newyAnimPlantaFx=crikiObj.transform.position.y+60;
-			animPlantaFx.transform.position= new Vector3((float)animPlantaFx.transform.position.x, (float)newyAnimPlantaFx, (float) animPlantaFx.transform.position.z );
+			animPlantaFx.transform.position= new Vector3(animPlantaFx.transform.position.x, crikiObj.transform.position.y+60, animPlantaFx.transform.position.z );
 					
 	
 	
@@ -319,11 +307,9 @@ crikiJS.miAnimationPlanta=(tk2dSpriteAnimator)animPlanta.GetComponent(typeof(tk2
 	crikiJS.comenzar = false;
 	
 	var extraLife=(GameObject)GameObject.Instantiate(Resources.Load("extraLifeBonus")); 
-	var newxExtraLife= animPlanta.transform.position.x;
-    extraLife.transform.position= new Vector3((float)newxExtraLife, (float)extraLife.transform.position.y, (float)extraLife.transform.position.z );
+    extraLife.transform.position= new Vector3(animPlanta.transform.position.x, extraLife.transform.position.y, extraLife.transform.position.z );
 			
-	var newyExtraLife=animPlanta.transform.position.y;
-	extraLife.transform.position= new Vector3((float)extraLife.transform.position.x, (float)newyExtraLife, (float) extraLife.transform.position.z );
+	extraLife.transform.position= new Vector3(extraLife.transform.position.x, animPlanta.transform.position.y, extraLife.transform.position.z );
 
 	// The seed counter is removed by its instance name.
 	Destroy(GameObject.Find("semillaContador(Clone)"));
@@ -340,7 +326,7 @@ crikiJS.miAnimationPlanta=(tk2dSpriteAnimator)animPlanta.GetComponent(typeof(tk2
 /// </summary>
 public virtual void crearCartel(){
 	var cartelFin=(GameObject)GameObject.Instantiate(Resources.Load("cartel")); 
-	cartelFin.transform.position= new Vector3((float)plataformaActual.transform.position.x+variableGlobal.DELTA_SALTO, (float)posY, (float)cartelFin.transform.position.z );
+	cartelFin.transform.position= new Vector3(plataformaActual.transform.position.x+variableGlobal.DELTA_SALTO, posY, cartelFin.transform.position.z );
 }
 
 public virtual void destruirPlanta(){

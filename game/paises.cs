@@ -60,7 +60,7 @@ public class paises : MonoBehaviour {
 	
 	public virtual void setearBandera (string  bandera){
 		this.miBandera.SetSprite(bandera);
-		this.miBanderaText.text = bandera.ToString();
+		this.miBanderaText.text = bandera;
 		this.miBanderaText.Commit();
 	}
 	

@@ -26,10 +26,9 @@ public class pasto : MonoBehaviour {
 		// Camera at x=1000 and width 600: once the strip's x drops below 940 it jumps to
 		// 1000-240+300=1060.
 		if( this.tkCamera.transform.position.x + sizeCameraX > (this.transform.position.x + miSize/2) ){
-			var finalPos = this.tkCamera.transform.position.x - sizeCameraX + miSize/2;
-			var varPosition = this.transform.position;
-			varPosition.x = finalPos;
-			this.transform.position = varPosition;
+			var posicion = this.transform.position;
+			posicion.x = this.tkCamera.transform.position.x - sizeCameraX + miSize/2;
+			this.transform.position = posicion;
 		}
 
 		

@@ -28,10 +28,9 @@ public class pastoFrente : MonoBehaviour {
 
 		// Strip width 600 and camera at x=1000: the strip moves to 1060 once its x is below 940.
 		if( this.tkCamera.transform.position.x + sizeCameraX > (this.transform.position.x + miSize/2) ){
-			var finalPos = this.tkCamera.transform.position.x - sizeCameraX + miSize/2;
-			var varPosition = this.transform.position;
-			varPosition.x = finalPos;
-			this.transform.position = varPosition;
+			var posicion = this.transform.position;
+			posicion.x = this.tkCamera.transform.position.x - sizeCameraX + miSize/2;
+			this.transform.position = posicion;
 		}
 
 		

@@ -128,7 +128,7 @@ public class plataforma : MonoBehaviour {
 			//destruyo
 			
 			foreach (Transform trans in this.transform ) {
-				if(trans.gameObject.tag != "Untagged" && (trans.gameObject.tag == "objetos")){
+				if(trans.gameObject.tag == "objetos"){
 					Destroy(trans.gameObject);
 				}
 			}
@@ -140,9 +140,9 @@ public class plataforma : MonoBehaviour {
 				miniGrillo.parent = null;
 				miniGrillo.gameObject.active = false;
 				
-				var std = miniGrillo.transform.localScale;
-				std.x = 1;
-				miniGrillo.transform.localScale = std;
+				var escala = miniGrillo.localScale;
+				escala.x = 1;
+				miniGrillo.localScale = escala;
 				
 			}
 		}
@@ -154,10 +154,9 @@ public class plataforma : MonoBehaviour {
 	/// </summary>
 	public virtual void  resolverEffectoHongo (){
 		if( this.transform.localScale.x < sizeOriginal + 0.7f && ! decrementar ){
-			var xInc = this.transform.localScale.x + 0.015f * Time.deltaTime * VELOCIDADCTTE;
-			var st = this.transform.localScale;
-			st.x = xInc;
-			this.transform.localScale = st;
+			var escala = this.transform.localScale;
+			escala.x += 0.015f * Time.deltaTime * VELOCIDADCTTE;
+			this.transform.localScale = escala;
 		}
 		else
 		{
@@ -166,10 +165,9 @@ public class plataforma : MonoBehaviour {
 		if( decrementar )
 		{
 				
-			var xDec = this.transform.localScale.x - 0.015f * Time.deltaTime * VELOCIDADCTTE;
-			var stDec = this.transform.localScale;
-			stDec.x = xDec;
-			this.transform.localScale = stDec;
+			var escala = this.transform.localScale;
+			escala.x -= 0.015f * Time.deltaTime * VELOCIDADCTTE;
+			this.transform.localScale = escala;
 			
 			if( this.transform.localScale.x < sizeOriginal )
 				decrementar = false;
@@ -179,10 +177,9 @@ public class plataforma : MonoBehaviour {
 	public virtual void  restaurarPlataforma (){
 		if( this.transform.localScale.x > sizeOriginal  ){
 			// Shrinks at the same rate and may end one step below sizeOriginal.
-			var restDec = this.transform.localScale.x - 0.015f * Time.deltaTime * VELOCIDADCTTE;
-			var stRest = this.transform.localScale;
-			stRest.x = restDec;
-			this.transform.localScale = stRest;
+			var escala = this.transform.localScale;
+			escala.x -= 0.015f * Time.deltaTime * VELOCIDADCTTE;
+			this.transform.localScale = escala;
 		}
 		else 
 		{

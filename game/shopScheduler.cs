@@ -130,7 +130,6 @@ public class shopScheduler : UnityEngine.MonoBehaviour {
         UnityEngine.AndroidJavaClass pluginClass = new UnityEngine.AndroidJavaClass("com.example.facebookunity.ShareOnFacebook");
         UnityEngine.AndroidJavaObject jo = pluginClass.CallStatic<UnityEngine.AndroidJavaObject>("instance", APPID);
         UnityEngine.Debug.Log("antes del invite Friends");
-        string textoACompartir=null;
         jo.Call("inviteFriends");
         bool salir=false;
         string respuesta = string.Empty;
