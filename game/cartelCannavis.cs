@@ -29,8 +29,8 @@ public class cartelCannavis : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Sets estado to 5, the exit state in the matching banner script. No Update is shown here that
-	/// acts on it.
+	/// Sets estado to 5, the exit state in the matching banner script (cartel). This script has no
+	/// Update that acts on it.
 	/// </summary>
 	public void  anular (){
 		estado=5;

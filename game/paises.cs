@@ -78,12 +78,12 @@ public class paises : MonoBehaviour {
 		var stringSeparators = new string[]{"@@@@<br>"};
 		var parts = str.Split(stringSeparators,StringSplitOptions.None);
 		
-		var personasStr = parts[0];
-		var paisesStr = parts[1];
+		var paisesStr = parts[0];
+		var personasStr = parts[1];
 		
 		var stringSeparators2 = new string[]{"<br />"};
-		var paisesArr = personasStr.Split(stringSeparators2, StringSplitOptions.None);
-		var personasArr = paisesStr.Split(stringSeparators2, StringSplitOptions.None);
+		var paisesArr = paisesStr.Split(stringSeparators2, StringSplitOptions.None);
+		var personasArr = personasStr.Split(stringSeparators2, StringSplitOptions.None);
 		
 		var i=0;
 		
