@@ -15,7 +15,7 @@ public class fireWorks : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 	// Removes itself once more than 4 seconds have passed since Start.
-	if(!(Time.time - timer <= 4)){
+	if(Time.time - timer > 4){
 			Destroy(gameObject);
 		}
 	}

@@ -26,7 +26,7 @@ public class flores : MonoBehaviour {
 	public virtual void Update () {
 		// Once the camera's right edge (x + 240) passes this object's right edge, it jumps so its
 		// left edge lines up with the camera's left edge (x - 240).
-		if(!(tkCamera.transform.position.x + sizeCameraX <= transform.position.x + miSize/2)){
+		if(tkCamera.transform.position.x + sizeCameraX > transform.position.x + miSize/2){
 				//muevo mi posicion a la posicion de la camara + o - mi tamaño
 			Vector3 posicion = transform.position;
 			posicion.x = (tkCamera.transform.position.x -sizeCameraX + miSize/2);

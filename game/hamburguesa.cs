@@ -10,7 +10,7 @@ public class hamburguesa : MonoBehaviour {
 	//variable usada para saber si esta subiendo o bajando
 	private int tipo;
 	//esta es para saber las coordenadas de criki
-	private GameObject crikis;
+	private GameObject crikiObj;
 	//esta variable es para getear la posicion delta de comienzo delrayo
 	private float deltaX;
 	//esta variable es para sber si tengo que moverme a la derecha
@@ -36,7 +36,7 @@ public class hamburguesa : MonoBehaviour {
 		//esto es para hacer la definicion de los limters
 		POS_Y_MAX =  transform.position.y + 75;
 		POS_Y_MIN = transform.position.y;
-		crikis = GameObject.Find("criki");
+		crikiObj = GameObject.Find("criki");
 
 
 	}
@@ -45,7 +45,7 @@ public virtual void Update () {
 		// holds still, but the limit checks still run.
 		if(tipo == 0){
 		//si esta subiendo sumo a su posiscion
-			if(this.comun==true){
+			if(this.comun){
 			Vector3 posicion = transform.position;
 			posicion.y = posicion.y +VEL_CTTE*Time.deltaTime;
 			transform.position = posicion;
@@ -56,7 +56,7 @@ public virtual void Update () {
 			}
 		}else{
 			//sino bajo
-			if(this.comun==true){
+			if(this.comun){
 			Vector3 posicion = transform.position;
 			posicion.y = posicion.y-(VEL_CTTE*Time.deltaTime);
 			transform.position = posicion;
@@ -68,10 +68,10 @@ public virtual void Update () {
 		
 		// Fires once the item is less than 480 units ahead of criki. It sets the HAMBURGUESA state
 		// once and spawns the ray with its sound once.
-		if(!(crikis.transform.position.x + deltaX <= transform.position.x)){
+		if(crikiObj.transform.position.x + deltaX > transform.position.x){
 
 			if(unaVez){
-				((criki)crikis.GetComponent(typeof(criki))).cambiarEstado(variableGlobal.HAMBURGUESA);
+				((criki)crikiObj.GetComponent(typeof(criki))).cambiarEstado(variableGlobal.HAMBURGUESA);
 				unaVez = false;
 			}
 			if(!instancieRayo){
@@ -83,8 +83,8 @@ public virtual void Update () {
 		}
 		// If criki gets more than 150 units past without eating it, criki goes into BAJON, the ray
 		// is dismissed and the camera effect restored before the item is destroyed.
-		if(!(crikis.transform.position.x-150 <= transform.position.x)){
-			((criki)crikis.GetComponent(typeof(criki))).cambiarEstado(variableGlobal.BAJON);
+		if(crikiObj.transform.position.x-150 > transform.position.x){
+			((criki)crikiObj.GetComponent(typeof(criki))).cambiarEstado(variableGlobal.BAJON);
 			
 			if(rayo!=null){
 				((rayoeffect)rayo.GetComponent(typeof(rayoeffect))).irse = true;
@@ -99,7 +99,7 @@ public virtual void Update () {
 			// x is gap*4.3/560 + 0.5, so a gap of 560 gives 4.8 and a gap of 0 gives 0.5. At a gap
 			// of 2 or less the ray is sent away.
 			if(distancia -1 >1){
-			distancia = transform.position.x - crikis.transform.position.x;
+			distancia = transform.position.x - crikiObj.transform.position.x;
 			float escalaDesde = distancia*4.3f/560;
 			escalaDesde+=0.5f;
 			Vector3 cambio = rayo.transform.position;
@@ -123,8 +123,8 @@ public virtual void Update () {
 		// restores the camera and plays the burp only when the "fx" pref is 1.
 		if(other.name =="cuerpoCollider"||other.name == "pierna"){
 			//restablezco los effectos de estar de bajon
-			((criki)crikis.GetComponent(typeof(criki))).restablecerDeBajon10();
-			((criki)crikis.GetComponent(typeof(criki))).restablecerDeBajon13();
+			((criki)crikiObj.GetComponent(typeof(criki))).restablecerDeBajon10();
+			((criki)crikiObj.GetComponent(typeof(criki))).restablecerDeBajon13();
 			((plataformaScheduler)GameObject.Find("plataformaScheduler").GetComponent(typeof(plataformaScheduler))).huboCreacionPremio = false;
 			((sceneScheduler)GameObject.Find("sceneScheduler").GetComponent(typeof(sceneScheduler))).playPista("comioHamburguesaFx");
 			// The ray is dismissed before the item destroys itself.
@@ -136,9 +136,9 @@ public virtual void Update () {
 		((sceneScheduler)GameObject.Find("sceneScheduler").GetComponent(typeof(sceneScheduler))).restablecerCameraEffect();
 		//acrimar su mision
 		if(PlayerPrefs.GetInt("fx")==1){
-			((criki)crikis.GetComponent(typeof(criki))).playNow = true;
-			((criki)crikis.GetComponent(typeof(criki))).timerSonido = Time.time;
-			((criki)crikis.GetComponent(typeof(criki))).tipoSonido = ((criki)crikis.GetComponent(typeof(criki))).ERUCTO;
+			((criki)crikiObj.GetComponent(typeof(criki))).playNow = true;
+			((criki)crikiObj.GetComponent(typeof(criki))).timerSonido = Time.time;
+			((criki)crikiObj.GetComponent(typeof(criki))).tipoSonido = ((criki)crikiObj.GetComponent(typeof(criki))).ERUCTO;
 		}
 		
 	//y destruirse

@@ -61,7 +61,7 @@ public class helpMenu : MonoBehaviour {
 		}
 		// Five seconds after timerCerrar the countdown starts and the help hides itself.
 		if(cerrar){
-			if(!(Time.time - timerCerrar <= 5)){
+			if(Time.time - timerCerrar > 5){
 				((startNumberos)GameObject.Find("number").GetComponent(typeof(startNumberos))).comenzar=true;
 				
 				gameObject.active = false;

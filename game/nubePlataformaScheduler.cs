@@ -1,7 +1,7 @@
 using UnityEngine;
  
 [System.Serializable()]
-public partial class nubePlataformaScheduler : MonoBehaviour {
+public class nubePlataformaScheduler : MonoBehaviour {
  
 	private float timer;
 	private GameObject tkCamera;
@@ -101,7 +101,7 @@ public partial class nubePlataformaScheduler : MonoBehaviour {
 			plataformaNueva.transform.position= new Vector3( x, plataformaNueva.transform.position.y, plataformaNueva.transform.position.z );
 			var numRandom= Random.Range(0,2);
 			// When unaVezY is set, the high option is forced once.
-			if(unaVezY==true)
+			if(unaVezY)
 			{
 			unaVezY=false;
 			numRandom=0;
